@@ -33,7 +33,7 @@ static class Scene
     public static GameObject Bar()
     {
         var bar = Obj(active: false);
-        Obj(parent: bar);
+        Obj(parent: bar).transform.localScale = new Vector3(1, 0, 1);
         return bar;
     }
 
@@ -44,12 +44,20 @@ static class Scene
         return o;
     }
 
+    public static GameObject Child(GameObject parent, int index) => parent.transform.GetChild(index).gameObject;
+
     public static float Fill(GameObject bar) => bar.transform.GetChild(0).localScale.y;
 
     /// <summary>Presses on the object, drags it to (x, y) and holds it there for that many frames.</summary>
     public static void Drag(GameObject o, float x, float y, int frames = 1)
     {
         Host.Press(o.transform.position);
+        Move(x, y, frames);
+    }
+
+    /// <summary>Moves the held mouse to (x, y) and holds it there for that many frames.</summary>
+    public static void Move(float x, float y, int frames = 1)
+    {
         Host.Move(new Vector3(x, y));
         for (int i = 1; i < frames; i++)
             Host.Frame();
