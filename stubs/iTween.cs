@@ -59,7 +59,7 @@ public class iTween : MonoBehaviour
         tween.type = type;
         tween.local = args["islocal"] is bool isLocal && isLocal;
         tween.time = args["time"] == null ? 1f : Convert.ToSingle(args["time"]);
-        tween.pingPong = args["looptype"] is LoopType loop && loop == LoopType.pingPong;
+        tween.pingPong = Equals(args["looptype"], LoopType.pingPong);
         tween.onComplete = args["oncomplete"] as string;
         tween.onCompleteTarget = args["oncompletetarget"] as GameObject ?? target;
         var f = tween.from = tween.Read();
@@ -100,7 +100,7 @@ public class iTween : MonoBehaviour
 
     void Update()
     {
-        if (!isRunning || destroyed)
+        if (!isRunning)
             return;
         elapsed += Time.deltaTime;
         double progress = time <= 0 ? 1 : elapsed / time;

@@ -102,7 +102,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour script && !script.destroyed)
                     received |= Host.Send(script, methodName);
             if (!received)
-                throw new MissingMethodException($"SendMessage {methodName} has no receiver on {name}");
+                Console.Error.WriteLine($"SendMessage {methodName} has no receiver!");
         }
     }
 
