@@ -28,14 +28,11 @@ public class moveTo : MonoBehaviour {
 		{
 			if(freezYpos)
 			{
-				// With MoveBy the frozen axis is given the current world coordinate as an offset,
-				// so the object shifts by its own y rather than holding it; for example y = 2
-				// moves it to y = 4.
-				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",gameObject.transform.position.y,"time",time,"easeType",iTween.EaseType.linear));
+				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",0,"time",time,"easeType",iTween.EaseType.linear));
 			}
 			else if(freezXpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",gameObject.transform.position.x,"y",yPos,"time",time,"easeType",iTween.EaseType.linear));
+				iTween.MoveBy(gameObject,iTween.Hash("x",0,"y",yPos,"time",time,"easeType",iTween.EaseType.linear));
 			}
 			else
 			{
@@ -46,11 +43,11 @@ public class moveTo : MonoBehaviour {
 		{
 			if(freezYpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",gameObject.transform.position.y,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
+				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",0,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
 			}
 			else if(freezXpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",gameObject.transform.position.x,"y",yPos,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
+				iTween.MoveBy(gameObject,iTween.Hash("x",0,"y",yPos,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
 			}
 			else
 			{
@@ -107,11 +104,11 @@ public class moveTo : MonoBehaviour {
 		{
 			if(freezYpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",gameObject.transform.position.y,"time",time,"easeType",iTween.EaseType.linear));
+				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",0,"time",time,"easeType",iTween.EaseType.linear));
 			}
 			else if(freezXpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",gameObject.transform.position.x,"y",yPos,"time",time,"easeType",iTween.EaseType.linear));
+				iTween.MoveBy(gameObject,iTween.Hash("x",0,"y",yPos,"time",time,"easeType",iTween.EaseType.linear));
 			}
 			else
 			{
@@ -122,11 +119,11 @@ public class moveTo : MonoBehaviour {
 		{
 			if(freezYpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",gameObject.transform.position.y,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
+				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",0,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
 			}
 			else if(freezXpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",gameObject.transform.position.x,"y",yPos,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
+				iTween.MoveBy(gameObject,iTween.Hash("x",0,"y",yPos,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
 			}
 			else
 			{

@@ -28,17 +28,15 @@ public class moveToNew : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		// MoveBy offsets follow the same pattern as in moveTo: a frozen axis receives the current
-		// world coordinate as its offset.
 		if(MoveByFlag && !callFuncOnEnd)
 		{
 			if(freezYpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",gameObject.transform.position.y,"time",time,"easeType",iTween.EaseType.linear));
+				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",0,"time",time,"easeType",iTween.EaseType.linear));
 			}
 			else if(freezXpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",gameObject.transform.position.x,"y",yPos,"time",time,"easeType",iTween.EaseType.linear));
+				iTween.MoveBy(gameObject,iTween.Hash("x",0,"y",yPos,"time",time,"easeType",iTween.EaseType.linear));
 			}
 			else
 			{
@@ -49,11 +47,11 @@ public class moveToNew : MonoBehaviour {
 		{
 			if(freezYpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",gameObject.transform.position.y,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
+				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",0,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
 			}
 			else if(freezXpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",gameObject.transform.position.x,"y",yPos,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
+				iTween.MoveBy(gameObject,iTween.Hash("x",0,"y",yPos,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
 			}
 			else
 			{
@@ -94,11 +92,11 @@ public class moveToNew : MonoBehaviour {
 		{
 			if(freezYpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",gameObject.transform.position.y,"time",time,"easeType",iTween.EaseType.linear,"oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));
+				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",0,"time",time,"easeType",iTween.EaseType.linear,"oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));
 			}
 			else if(freezXpos)
 			{
-				iTween.MoveBy(gameObject,iTween.Hash("x",gameObject.transform.position.x,"y",yPos,"time",time,"easeType",iTween.EaseType.linear,"oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));
+				iTween.MoveBy(gameObject,iTween.Hash("x",0,"y",yPos,"time",time,"easeType",iTween.EaseType.linear,"oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));
 			}
 			else
 			{

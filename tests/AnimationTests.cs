@@ -84,7 +84,7 @@ public class AnimationTests
 
     [Theory]
     [InlineData("MoveBy", false, 3, 4, 3, 4)]
-    [InlineData("MoveBy", true, 3, 2, 3, 2)]
+    [InlineData("MoveBy", true, 3, 1, 3, 1)]
     [InlineData("MoveByLoop", false, 3, 4, 1, 1)]
     [InlineData("MoveToLoop", false, 2, 3, 1, 1)]
     [InlineData("MoveTo", false, 2, 3, 2, 3)]
