@@ -102,7 +102,7 @@ public class iTween : MonoBehaviour
     {
         if (!isRunning)
             return;
-        elapsed += Time.deltaTime;
+        elapsed += Host.FrameTime;
         double progress = time <= 0 ? 1 : elapsed / time;
         if (pingPong)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the game engine's static services (UnityEngine): input, time, log, application,
+// Stand-in for the game engine's static services (UnityEngine): input, log, application,
 // scene loading and saved preferences. Scenes asked for and addresses opened are only recorded in Host.
 using System;
 using System.Collections.Generic;
@@ -11,12 +11,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; internal set; }
 
         public static bool GetKeyDown(KeyCode key) => Host.keyDown == key;
-    }
-
-    public static class Time
-    {
-        public static float deltaTime => Host.FrameTime;
-        public static float time => (float)Host.time;
     }
 
     public static class Debug
