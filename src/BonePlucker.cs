@@ -38,7 +38,9 @@ public class BonePlucker : MonoBehaviour
     {
         if (!IsDone)
         {
-            Pointer.SetActive(false);
+            // While a bone is carried, the marker stays so the next press can still place it.
+            if (gameObject.transform.GetChild(0).gameObject.activeSelf)
+                Pointer.SetActive(false);
             iTween.MoveTo(Tray, iTween.Hash("x", -6f, "time", 0.7f, "easetype", iTween.EaseType.linear));
             iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", 0.1f, "easetype", iTween.EaseType.linear));
             gameObject.transform.position = new Vector3(0.18f, -4.34f);

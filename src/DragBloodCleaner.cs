@@ -14,6 +14,10 @@ public class DragBloodCleaner : MonoBehaviour {
 
     void OnMouseDown()
     {
+        if (isDone)
+        {
+            return;
+        }
 
         screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 

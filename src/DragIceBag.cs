@@ -15,6 +15,10 @@ public class DragIceBag : MonoBehaviour {
 
     void OnMouseDown()
     {
+        if (isDone)
+        {
+            return;
+        }
 
         screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 

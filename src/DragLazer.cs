@@ -19,6 +19,10 @@ public class DragLazer : MonoBehaviour
 
     void OnMouseDown()
     {
+        if(isDone == true)
+        {
+            return;
+        }
 
         screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
         offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));

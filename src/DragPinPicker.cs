@@ -115,6 +115,7 @@ public class DragPinPicker : MonoBehaviour
                 {
                     isDone = true;
                     onComplete();
+                    break;
                 }
             }
         }

@@ -30,6 +30,10 @@ public class InjectionDrag : MonoBehaviour
 
     void OnMouseDown()
     {
+        if(IsDone)
+        {
+            return;
+        }
         iTween.ScaleTo(gameObject, iTween.Hash("x", 0.8f, "y", 0.8f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(gameObject, iTween.Hash("z", -128.6f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         InjectionDot.SetActive(true);

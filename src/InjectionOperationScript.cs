@@ -26,10 +26,12 @@ public class InjectionOperationScript : MonoBehaviour
 
 	/// <summary>
 	/// Each press resets IsDone and isDragging, so a new drag can start until the injection point
-	/// is reached.
+	/// is reached; after that a press does nothing.
 	/// </summary>
 	void OnMouseDown()
 	{
+		if(IsDone)
+			return;
 		InjectionPoint.SetActive(true);
 		IsDone = false;
 		isDragging = false;

@@ -103,10 +103,9 @@ public class PickerCleaning : MonoBehaviour
             GetComponent<AudioSource>().enabled = true;
             transform.GetChild(0).gameObject.SetActive(false);
             transform.GetChild(1).gameObject.SetActive(true);
-            // The held piece's collider is left as it was from the earlier pickups, so the tray
-            // check still passes for the third piece.
             PickerStuff3.GetComponent<BoxCollider>().enabled = false;
             PickerStuff3.SetActive(false);
+            transform.GetChild(1).GetComponent<BoxCollider>().enabled = true;
             count = 2;
         }
             // A drop is accepted only while a piece is held, by the held piece's collider flag.
@@ -120,6 +119,8 @@ public class PickerCleaning : MonoBehaviour
             Tray.transform.GetChild(count).gameObject.SetActive(true);
             transform.GetChild(0).gameObject.SetActive(true);
             transform.GetChild(1).gameObject.SetActive(false);
+            // The picker is empty again, so the tray takes no drop until the next pickup.
+            transform.GetChild(1).GetComponent<BoxCollider>().enabled = false;
             if(count == 0)
             {
                 PickerStuff2.GetComponent<BoxCollider>().enabled = true;

@@ -64,6 +64,8 @@ public class PickerRed : MonoBehaviour
             if (Mathf.FloorToInt(Pbar.transform.GetChild(0).transform.localScale.y + 0.01F) == 1)
             {
                 transform.GetChild(0).gameObject.SetActive(true);
+				IsDone = true;
+				isDragging = true;
 				// The picker is only hidden after its move off screen ends, through onComplete.
 				iTween.MoveTo(gameObject, iTween.Hash("x", -7d, "time", 0.7F, "easetype", iTween.EaseType.linear, "oncomplete", "onComplete", "oncompletetarget", gameObject));
                 Pbar.SetActive(false);

@@ -66,12 +66,12 @@ public class PickerScript : MonoBehaviour
             Bottel.GetComponent<BoxCollider>().enabled = true;
         }
        
-        // This fires on every drag frame while overlapping the bottle, so Invoke may be queued
-        // many times; Bottel's collider is only disabled inside AfterDip.
+        // Switching Bottel's collider off here makes the dip queue AfterDip only once.
         if (gameObject.GetComponent<BoxCollider>().bounds.Intersects(Bottel.GetComponent<BoxCollider>().bounds) && Bottel.GetComponent<BoxCollider>().enabled)
         {
             gameObject.GetComponent<Animator>().enabled = true;
             Invoke("AfterDip", 5f);
+            Bottel.GetComponent<BoxCollider>().enabled = false;
         }
 
         if (gameObject.GetComponent<BoxCollider>().bounds.Intersects(CottonEffect.GetComponent<BoxCollider>().bounds) && CottonEffect.GetComponent<BoxCollider>().enabled)

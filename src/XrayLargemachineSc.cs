@@ -10,6 +10,7 @@ public class XrayLargemachineSc : MonoBehaviour
 	public GameObject Cotton;
 	Vector3 ScreenPoint;
 	Vector3 Offset;
+	bool IsDone;
 	// Use this for initialization
 	void Start () 
 	{
@@ -23,13 +24,16 @@ public class XrayLargemachineSc : MonoBehaviour
 	}
 	void OnMouseDown() 
 	{
+		if(IsDone)
+			return;
+		IsDone = true;
 			
 		iTween.ScaleTo(gameObject,iTween.Hash("x",0.5F,"y",0.5F,"time",0.5F,"easetype",iTween.EaseType.linear));
 		ScreenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 		
 		Offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0));
-		// Invoke matches the 0.5 s shrink, so the step finishes as the scale tween ends. Each
-		// press schedules another call.
+		// Invoke matches the 0.5 s shrink, so the step finishes as the scale tween ends. Only the
+		// first press schedules it.
 		Invoke("onComplete2",0.5F);
 	}
 

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The enum has no value that is handled as zooming in.
-/// </summary>
 public enum Zoom {none, zoomIn, zoomOut};
 public class ZoomCamera : MonoBehaviour {
 	
@@ -18,10 +15,10 @@ public class ZoomCamera : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Zoom.none is the branch that grows the zoom, adding zooming_Rate each frame until it
+		// Zoom.zoomIn is the branch that grows the zoom, adding zooming_Rate each frame until it
 		// passes maxZoom; for example with a rate of 0.01 going from 1 to 2 takes about 100
 		// frames.
-		if(Zooming == Zoom.none)
+		if(Zooming == Zoom.zoomIn)
 		{
 			// The test comes before the add, so the final value can overshoot maxZoom by up to one
 			// step.

@@ -213,6 +213,9 @@ public class AnimationTests
         zoom.maxZoom = 1.5f;
         zoom.zooming_Rate = 0.1f;
         Frames(10, () => 0);
+        Assert.Equal(1, camera.ZoomFactor);
+        zoom.Zooming = Zoom.zoomIn;
+        Frames(10, () => 0);
         Assert.InRange(camera.ZoomFactor, 1.5f, 1.65f);
         zoom.Zooming = Zoom.zoomOut;
         Frames(10, () => 0);

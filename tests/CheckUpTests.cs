@@ -233,11 +233,13 @@ public class CheckUpStepTests
         for (int i = 0; i < 3; i++)
         {
             var spot = pieces[i].transform.position;
-            Drag(picker.gameObject, spot.x, spot.y);
-            Assert.False(pieces[i].activeSelf);
+            Host.Press(picker.transform.position);
             Host.Run(0.7f);
             At(picker.Tray, -1.78f, 2);
-            Host.Move(new Vector3(-1.78f, 2));
+            Move(-1.78f, 2);
+            Move(spot.x, spot.y);
+            Assert.False(pieces[i].activeSelf);
+            Move(-1.78f, 2);
             Assert.True(picker.Tray.transform.GetChild(i).gameObject.activeSelf);
             if (i < 2)
                 Assert.True(pieces[i + 1].GetComponent<BoxCollider>().enabled);

@@ -174,6 +174,11 @@ public class OperationTests
             Move(-1.74f, 0);
             Assert.False(Child(plucker.Tray, i).activeSelf);
             At(plucker.Pointer, 2 * i - 2, 3);
+            if (i == 0)
+            {
+                Host.Release();
+                Host.Press(plucker.transform.position);
+            }
             Move(2 * i - 2, 4);
             Assert.True(Child(plucker.NewBones, i).activeSelf);
             Host.Release();

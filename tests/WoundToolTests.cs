@@ -57,8 +57,11 @@ public class WoundToolTests
         injection.Scalpel = Obj(8, -3, active: false);
         Host.Frame();
         Drag(injection.gameObject, 0, 0.3f);
-        At(injection.gameObject, -0.01f, -0.04f);
         Host.Release();
+        Drag(injection.gameObject, 1, 1);
+        Host.Release();
+        At(injection.gameObject, -0.01f, -0.04f);
+        Assert.False(injection.InjectionPoint.activeSelf);
         Host.Run(1);
         Assert.True(injection.StarParticles.activeSelf && injection.Scalpel.activeSelf);
         Host.Run(0.7f);

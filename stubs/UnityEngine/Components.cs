@@ -7,11 +7,14 @@ namespace UnityEngine
         /// <summary>The box before the object's scale; a one-unit cube unless the scene sets it.</summary>
         public Vector3 size = new Vector3(1, 1, 1);
 
-        /// <summary>Centred on the object's world position, sized by its scale.</summary>
+        /// <summary>Centred on the object's world position, sized by its scale; an empty box at the origin
+        /// while the collider is off or its object inactive.</summary>
         public Bounds bounds
         {
             get
             {
+                if (!enabled || !gameObject.activeInHierarchy)
+                    return new Bounds();
                 Vector3 c = transform.position, s = transform.localScale;
                 var half = new Vector3(System.Math.Abs(size.x * s.x) / 2, System.Math.Abs(size.y * s.y) / 2, System.Math.Abs(size.z * s.z) / 2);
                 return new Bounds { min = c - half, max = c + half };
