@@ -37,7 +37,7 @@ public class BandageScript : MonoBehaviour {
 	        iTween.RotateTo(gameObject, iTween.Hash("z", -86f, "time", 0f, "easetype", iTween.EaseType.linear));
 	        ScreenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 	        Offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
-			((ScaleTo)gameObject.GetComponent<ScaleTo>()).enabled= false;
+			gameObject.GetComponent<ScaleTo>().enabled= false;
 		}
     }
     void OnMouseUp()
@@ -49,7 +49,7 @@ public class BandageScript : MonoBehaviour {
 	        // On release the bandage snaps back to a fixed world position, so any drag that misses
 	        // the target starts over.
 	        gameObject.transform.position = new Vector3(2.4f, -3.133f, 0f);
-			((ScaleTo)gameObject.GetComponent<ScaleTo>()).enabled= true;
+			gameObject.GetComponent<ScaleTo>().enabled= true;
 		}
     }
     void  OnMouseDrag()

@@ -53,7 +53,7 @@ public class IceCubeScript : MonoBehaviour
         {
 
             // After finishing, the cube rests at a different spot from its usual tray position.
-            gameObject.transform.position = new Vector3(-0.1299f, -3.86f); ;
+            gameObject.transform.position = new Vector3(-0.1299f, -3.86f);
         }
 
      
