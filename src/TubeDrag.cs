@@ -15,7 +15,7 @@ public class TubeDrag : MonoBehaviour {
     public GameObject TubePointer;
 
     public GameObject Wounds;
-    private GameObject Wound2;
+    private GameObject treatedWound;
 
     private bool IsDone = false;
 
@@ -33,7 +33,7 @@ public class TubeDrag : MonoBehaviour {
         {
             // Alpha drops by 0.005 per frame, so the amount faded in the three seconds before
             // OnComplete depends on frame rate; at 60 fps it reaches 1 - 0.9 = 0.1.
-            Wound2.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, Wound2.GetComponent<tk2dSprite>().color.a - 0.005f);
+            treatedWound.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, treatedWound.GetComponent<tk2dSprite>().color.a - 0.005f);
         }
     }
 
@@ -82,7 +82,7 @@ public class TubeDrag : MonoBehaviour {
         {
             this.gameObject.GetComponent<AudioSource>().enabled = true;
             TubePointer.SetActive(false);
-            Wound2 = Wounds.transform.GetChild(count).gameObject;
+            treatedWound = Wounds.transform.GetChild(count).gameObject;
             IsUpdate = true;
 
             this.gameObject.transform.GetChild(0).gameObject.SetActive(true);
@@ -97,7 +97,7 @@ public class TubeDrag : MonoBehaviour {
 
     public void OnComplete()
     {
-        Wound2.SetActive(false);
+        treatedWound.SetActive(false);
         this.gameObject.GetComponent<AudioSource>().enabled = false;
         this.gameObject.transform.GetChild(0).gameObject.SetActive(false);
         IsUpdate = false;

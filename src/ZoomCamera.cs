@@ -6,7 +6,7 @@ public class ZoomCamera : MonoBehaviour {
 	public float maxZoom;
 	public float zooming_Rate;
 	public Zoom Zooming = Zoom.none;
-	private float zoomRate = 1f;
+	private float zoomFactor = 1f;
 			
 	// Use this for initialization
 	void Start () {
@@ -22,19 +22,19 @@ public class ZoomCamera : MonoBehaviour {
 		{
 			// The test comes before the add, so the final value can overshoot maxZoom by up to one
 			// step.
-			if(zoomRate <= maxZoom)
+			if(zoomFactor <= maxZoom)
 			{
-				zoomRate = zoomRate + zooming_Rate;
-				gameObject.GetComponent<tk2dCamera>().ZoomFactor = zoomRate;
+				zoomFactor = zoomFactor + zooming_Rate;
+				gameObject.GetComponent<tk2dCamera>().ZoomFactor = zoomFactor;
 			}
 		}
 		else if(Zooming == Zoom.zoomOut)
 		{
 			// Zooming out steps back toward 1 and may end up to one step below it.
-			if(zoomRate > 1)
+			if(zoomFactor > 1)
 			{
-				zoomRate = zoomRate - zooming_Rate;
-				gameObject.GetComponent<tk2dCamera>().ZoomFactor = zoomRate;
+				zoomFactor = zoomFactor - zooming_Rate;
+				gameObject.GetComponent<tk2dCamera>().ZoomFactor = zoomFactor;
 			}
 		}
 	}	
